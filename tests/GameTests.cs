@@ -29,6 +29,18 @@ public class GameTests : IDisposable
         get { return RotatorScript.instance; }
     }
 
+    static void Play(string word)
+    {
+        foreach (char c in word)
+        {
+            if (!Wheel.holderArray.Any(h => h.sprite.name == c.ToString()))
+            {
+                Wheel.holderArray[0].sprite = Wheel.holderArray[0].spriteRenderer.sprite = SpriteManager.instance.letterList[c - 'a'];
+            }
+            Host.Execute("tap " + c);
+        }
+    }
+
     [Fact]
     public void StartLoadsMainWithTheSortedWordListAndDealsTenLetters()
     {
@@ -41,5 +53,23 @@ public class GameTests : IDisposable
         Host.Execute("reload");
         Assert.Same(list, ReadTextScript.instance);
         Assert.Equal(Data.dataString.Split(' ').Length, list.stringList.Count);
+    }
+
+    [Fact]
+    public void TappedLettersNarrowTheSearchAndOnlyAWholeWordLightsComplete()
+    {
+        ReadTextScript list = ReadTextScript.instance;
+        Play("ca");
+        Assert.Equal("ca", Wheel.currentString);
+        Assert.Equal("c", Wheel.wordArray[0].sprite.name);
+        Assert.StartsWith("ca", list.stringList[list.startInt]);
+        Assert.StartsWith("ca", list.stringList[list.endInt]);
+        Assert.False(list.stringList[list.startInt - 1].StartsWith("ca") || list.stringList[list.endInt + 1].StartsWith("ca"));
+        Assert.False(Wheel.completeButton.enabled);
+        Play("t");
+        Assert.True(Wheel.completeButton.enabled);
+        Play("c");
+        Assert.True(list.isFound);
+        Assert.False(Wheel.completeButton.enabled);
     }
 }
