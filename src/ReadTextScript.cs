@@ -125,15 +125,15 @@ public class ReadTextScript : MonoBehaviour {
         int mid = (determinent / 2) + start;
         
         // With two or fewer entries left, start is tested before end. A hit counts as the first
-        // match only if there is no previous entry, the previous entry is too short, or it differs
-        // at pos.
+        // match only if there is no previous entry in the window, the previous entry is too short,
+        // or it differs at pos.
         if (determinent <= 1)
         {
             if (stringList[start].Length>=(pos+1))
             {
                 if (stringList[start][pos] == str[pos])
                 {
-                    if (start > 0)
+                    if (start > startInt)
                     {
                         if (stringList[start - 1].Length >= pos + 1)
                         {
@@ -172,7 +172,7 @@ public class ReadTextScript : MonoBehaviour {
 
             if (stringList[end].Length >= pos+1)
             {
-                if (stringList[end - 1].Length >= ( pos + 1))
+                if (end > start && stringList[end - 1].Length >= ( pos + 1))
                 {
                     if (stringList[end][pos] == str[pos] && stringList[end - 1][pos] != str[pos])
                     {

@@ -72,4 +72,26 @@ public class GameTests : IDisposable
         Assert.True(list.isFound);
         Assert.False(Wheel.completeButton.enabled);
     }
+
+    static ReadTextScript UseList(string words)
+    {
+        ReadTextScript list = ReadTextScript.instance;
+        list.stringList.Clear();
+        list.stringList.AddRange(words.Split(' '));
+        Host.Execute("reload");
+        return list;
+    }
+
+    [Fact]
+    public void SearchWindowKeepsToItsOwnEntries()
+    {
+        ReadTextScript list = UseList("abases abash abate abated abates abbess abbey");
+        Play("abbess");
+        Assert.True(list.isFound);
+        Assert.Equal(5, list.startInt);
+        Assert.True(Wheel.completeButton.enabled);
+        UseList("able about above");
+        list.TestSherch("ablz");
+        Assert.False(list.isFound);
+    }
 }
