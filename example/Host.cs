@@ -152,7 +152,7 @@ public static class Host
         screen += "word:  " + string.Join(" ", wheel.wordArray.Select(s => s.sprite == null ? "_" : s.sprite.name)) + (wheel.wordArray.Any(s => s.color.Equals(Color.red)) ? "  (red: not a word)" : "") + "\n";
         screen += "score " + score.scoreText.text + "  best " + score.bestScoreText.text + (wheel.completeButton.enabled ? "  COMPLETE lit" : "") + "\n";
         var used = UseWordManager.instance.gameObject.GetComponentsInChildren<SpriteRenderer>().Where(r => r.gameObject.activeInHierarchy && r.CompareTag("Letter")).GroupBy(r => r.transform.parent);
-        screen += "used:  " + string.Join(" | ", used.GroupBy(w => w.Key.position.y).Select(l => "y " + l.Key.ToString("0.0", CultureInfo.InvariantCulture) + ": " + string.Join(" ", l.Select(w => string.Concat(w.Select(r => r.sprite.name)))))) + "\n";
+        screen += "used:  " + string.Join(" | ", used.GroupBy(w => w.Key.position.y.ToString("0.0", CultureInfo.InvariantCulture)).Select(l => "y " + l.Key + ": " + string.Join(" ", l.Select(w => string.Concat(w.Select(r => r.sprite.name)))))) + "\n";
         if (UIManager.instance.saveMePannel.activeInHierarchy)
         {
             screen += "SAVE ME? watch an ad to go on\n";

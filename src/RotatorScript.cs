@@ -165,6 +165,7 @@ public class RotatorScript : MonoBehaviour {
 
         currentIndexOfWordArray = 0;
         completeButton.enabled = false;
+        gameObject.SetActive(true);
 
         rotateRatePrivate = rotateRate;
         transform.position = wordArray[currentIndexOfWordArray].transform.position;
@@ -263,6 +264,12 @@ public class RotatorScript : MonoBehaviour {
                 playerText.color = completeColor;
                 completeText.color = completeColor;
                 completeButton.enabled = true;
+            }
+            else
+            {
+                playerText.color = waitingColor;
+                completeText.color = waitingColor;
+                completeButton.enabled = false;
             }
         }
         else

@@ -35,6 +35,7 @@ public class ScoreManager : MonoBehaviour {
             bestScore = 0;
         }
         UpdateScore();
+        ShowBestScore();
 	}
 
     void UpdateScore()

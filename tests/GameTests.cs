@@ -94,4 +94,181 @@ public class GameTests : IDisposable
         list.TestSherch("ablz");
         Assert.False(list.isFound);
     }
+
+    static void EndGame()
+    {
+        Host.Execute("ads none");
+        Play("cq");
+        Host.Execute("wait 3");
+    }
+
+    [Fact]
+    public void TheWheelStepsFromSlotToSlotFasterAsStepsAddUp()
+    {
+        int Steps(float seconds)
+        {
+            int steps = 0;
+            for (float t = 0; t < seconds; t += Time.deltaTime)
+            {
+                RotatorScript.PositionClass target = Wheel.holderArray[0].tragetPosAndColor;
+                Engine.Frame();
+                steps += target == Wheel.holderArray[0].tragetPosAndColor ? 0 : 1;
+            }
+            return steps;
+        }
+        int early = Steps(4);
+        Steps(20);
+        Assert.InRange(early, 5, 15);
+        Assert.True(Steps(4) > early);
+    }
+
+    [Fact]
+    public void CompletingASixLetterWordPlacesAndScoresItAndStartsANewWord()
+    {
+        Play("planet");
+        Assert.False(Wheel.gameObject.activeSelf);
+        Host.Execute("complete");
+        Assert.Equal("9", ScoreManager.instance.scoreText.text);
+        Assert.DoesNotContain("planet", ReadTextScript.instance.stringList);
+        Assert.Contains("used:  y -2.0: planet", printed.ToString());
+        Assert.Equal("", Wheel.currentString);
+        Play("c");
+        Assert.Equal("c", Wheel.currentString);
+    }
+
+    [Theory]
+    [InlineData("cat", 3)]
+    [InlineData("cats", 5)]
+    [InlineData("catch", 7)]
+    public void ScoreGrowsWithLength(string word, int score)
+    {
+        Wheel.currentString = word;
+        UIManager.instance.CompleteButton();
+        Assert.Equal(score, ScoreManager.instance.score);
+    }
+
+    [Fact]
+    public void TheBestScoreIsKeptAcrossRunsAndShown()
+    {
+        Play("cat");
+        Host.Execute("complete");
+        Assert.Equal("3", ScoreManager.instance.scoreText.text);
+        ReadTextScript.instance = null;
+        Host.Start();
+        Assert.Equal("0", ScoreManager.instance.scoreText.text);
+        Assert.Equal("3", ScoreManager.instance.bestScoreText.text);
+    }
+
+    [Fact]
+    public void AMissWithAnAdReadyOffersARescueThatDropsTheLastLetter()
+    {
+        Play("caq");
+        Assert.False(Wheel.gameObject.activeSelf);
+        Assert.Equal(Color.red, Wheel.wordArray[2].color);
+        Host.Execute("wait 1.2");
+        Host.Execute("yes");
+        Assert.Equal("ca", Wheel.currentString);
+        Assert.True(Wheel.gameObject.activeSelf);
+        Assert.Null(Wheel.wordArray[2].sprite);
+        Host.Execute("ads skipped");
+        Play("q");
+        Host.Execute("wait 1.2");
+        Host.Execute("yes");
+        Assert.True(ScoreManager.instance.scoreTextAtGameOver.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void AMissWithNoAdEndsTheGame()
+    {
+        EndGame();
+        Assert.Contains("Analytics gameOver: Score=0, BestScore=0", File.ReadAllText(Debug.logPath));
+        Assert.Equal(1, PlayerPrefs.GetInt(RateUsScript.stringForGameOverCount));
+        Assert.Equal(Wheel.useWordManagerGameOverTraget.position, UseWordManager.instance.transform.position);
+        Assert.Equal("0", ScoreManager.instance.scoreTextAtGameOver.text);
+        Assert.Contains("GAME OVER  score 0  best 0\nbuttons: restart share leaderboard screenshot ok", printed.ToString());
+    }
+
+    [Fact]
+    public void RateUsOpensTheStorePageOnceAndLaterCloses()
+    {
+        RateUsScript.instance.ShowRateUs();
+        Host.Execute("later");
+        Assert.False(RateUsScript.instance.rateUsPannel.activeSelf);
+        RateUsScript.instance.ShowRateUs();
+        Host.Execute("rate");
+        Assert.Contains("(browser opens) " + RateUsScript.instance.storeUrl, printed.ToString());
+        RateUsScript.instance.ShowRateUs();
+        Assert.False(RateUsScript.instance.rateUsPannel.activeSelf);
+    }
+
+    [Fact]
+    public void RestartPutsUsedWordsBackAndReloadDoesNot()
+    {
+        int cat = ReadTextScript.instance.stringList.IndexOf("cat");
+        Play("cat");
+        Host.Execute("complete");
+        Host.Execute("reload");
+        Assert.DoesNotContain("cat", ReadTextScript.instance.stringList);
+        Assert.Equal("0", ScoreManager.instance.scoreText.text);
+        EndGame();
+        Host.Execute("restart");
+        Assert.Equal(cat, ReadTextScript.instance.stringList.IndexOf("cat"));
+        Assert.True(Wheel.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheLeaderboardShowsTheReportedBest()
+    {
+        Play("cat");
+        Host.Execute("complete");
+        Play("cq");
+        Host.Execute("wait 1.2");
+        Host.Execute("no");
+        Host.Execute("leaderboard");
+        Assert.Contains("(leaderboard) best_score: best 3", printed.ToString());
+    }
+
+    [Fact]
+    public void ShareHandsTheTextToTheShareSheet()
+    {
+        EndGame();
+        Host.Execute("share");
+        Assert.Contains("(share sheet) Share With your friends: Hey!", printed.ToString());
+    }
+
+    [Fact]
+    public void AScreenshotIsSavedLoadedBackAndShownAtItsSize()
+    {
+        EndGame();
+        Host.Execute("screenshot");
+        Assert.Single(Directory.GetFiles(Path.Combine(Application.persistentDataPath, "gallery")));
+        Assert.Contains("screenshot shown: 320x512", printed.ToString());
+    }
+
+    [Fact]
+    public void TypedWordsArePlacedWrappingLinesAndScrolling()
+    {
+        for (int i = 0; i < 6; i++)
+        {
+            Host.Execute("ok planet");
+        }
+        Assert.Contains("used:  y -2.0: planet planet | y -2.6: planet planet | y -3.2: planet planet\n", printed.ToString());
+        Host.Execute("ok planet");
+        Host.Execute("wait 4");
+        Assert.Contains("used:  y -1.4: planet planet | y -2.0: planet planet | y -2.6: planet planet | y -3.2: planet", printed.ToString());
+    }
+
+    [Fact]
+    public void SearchGivesTheWindowOfAPrefix()
+    {
+        Host.Execute("search cat");
+        Assert.Contains("window 131..133 (cat .. cats), isFound True", printed.ToString());
+    }
+
+    [Fact]
+    public void BackQuits()
+    {
+        Host.Execute("back");
+        Assert.True(Engine.quit);
+    }
 }
