@@ -34,9 +34,13 @@ public static class Host
     public static void Execute(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string command = words.Length > 0 ? words[0] : "";
+        if (words.Length == 0)
+        {
+            return;
+        }
+        string command = words[0];
         string value = words.Length > 1 ? words[1].ToLowerInvariant() : null;
-        if (value == null && "wait ok search ads".Split(' ').Contains(command))
+        if (value == null && "ok search ads".Split(' ').Contains(command))
         {
             Console.WriteLine(command + " needs a value");
             return;
@@ -48,7 +52,12 @@ public static class Host
                 Tap(command == "click", value);
                 break;
             case "wait":
-                for (float t = 0; t < float.Parse(value, CultureInfo.InvariantCulture); t += Time.deltaTime)
+                if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+                {
+                    Console.WriteLine("wait needs seconds");
+                    return;
+                }
+                for (float t = 0; t < seconds; t += Time.deltaTime)
                 {
                     Engine.Frame();
                 }
@@ -90,7 +99,7 @@ public static class Host
                 Console.WriteLine(letter + " is not on the wheel");
                 return;
             }
-            for (int f = 0; f < 100000 && (Taken() == null || Taken().sprite.name != letter || !wheel.GetComponent<BoxCollider>().enabled); f++)
+            for (int f = 0; f < 100000 && (Taken()?.sprite.name != letter || !wheel.GetComponent<BoxCollider>().enabled); f++)
             {
                 Engine.Frame();
             }

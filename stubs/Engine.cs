@@ -339,7 +339,6 @@ namespace UnityEngine
             {
                 Remove(go);
             }
-            invokes.RemoveAll(c => c.target.destroyed);
             Application.loadedLevel = index;
             scenes[index].Value();
             foreach (MonoBehaviour b in Behaviours().Where(b => b.gameObject.activeInHierarchy))
@@ -487,12 +486,11 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             hit = new RaycastHit();
-            foreach (GameObject go in Engine.objects.Where(o => o.activeInHierarchy))
+            foreach (BoxCollider box in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BoxCollider>()).Where(b => b != null && b.enabled))
             {
-                BoxCollider box = go.GetComponent<BoxCollider>();
-                Vector3 c = go.transform.position;
-                float distance = box == null ? 0 : c.z - box.size.z / 2 - ray.origin.z;
-                if (box != null && box.enabled && Mathf.Abs(ray.origin.x - c.x) <= box.size.x / 2 && Mathf.Abs(ray.origin.y - c.y) <= box.size.y / 2 && distance >= 0 && distance <= maxDistance)
+                Vector3 c = box.transform.position;
+                float distance = c.z - box.size.z / 2 - ray.origin.z;
+                if (Mathf.Abs(ray.origin.x - c.x) <= box.size.x / 2 && Mathf.Abs(ray.origin.y - c.y) <= box.size.y / 2 && distance >= 0 && distance <= maxDistance)
                 {
                     hit.collider = box;
                     maxDistance = distance;
