@@ -156,7 +156,8 @@ public static class Host
         string screen = "";
         if (wheel.gameObject.activeInHierarchy)
         {
-            screen += "wheel: " + string.Join(" ", wheel.holderArray.OrderByDescending(h => h.myGObject.position.y).Select(h => h == Taken() ? "[" + h.sprite.name + "]" : h.sprite.name)) + "\n";
+            RotatorScript.HolderClass taken = Taken();
+            screen += "wheel: " + string.Join(" ", wheel.holderArray.OrderByDescending(h => h.myGObject.position.y).Select(h => h == taken ? "[" + h.sprite.name + "]" : h.sprite.name)) + "\n";
         }
         screen += "word:  " + string.Join(" ", wheel.wordArray.Select(s => s.sprite == null ? "_" : s.sprite.name)) + (wheel.wordArray.Any(s => s.color.Equals(Color.red)) ? "  (red: not a word)" : "") + "\n";
         screen += "score " + score.scoreText.text + "  best " + score.bestScoreText.text + (wheel.completeButton.enabled ? "  COMPLETE lit" : "") + "\n";
