@@ -78,7 +78,7 @@ public class ReadTextScript : MonoBehaviour {
             }
             else
             {
-                if (strTemp[arrayCount].Length != 0)
+                if (strTemp.Count > 0 && strTemp[arrayCount].Length != 0)
                 {
                     strTemp.Add(string.Empty);
                     strTemp[arrayCount]+=null;
@@ -210,7 +210,7 @@ public class ReadTextScript : MonoBehaviour {
         {
             // With at least three entries, mid lies strictly between start and end. That keeps mid
             // - 1 in range and shrinks the window on every call.
-            if (stringList[end].Length >= pos+1)
+            if (stringList[mid].Length >= pos+1)
             {
                 if (stringList[mid][pos] > str[pos])
                 {
@@ -394,6 +394,8 @@ public class ReadTextScript : MonoBehaviour {
         {
          
             SherchStart(test, startInt, endInt, i);
+            if (!isFound)
+                break;
             SherchEnd(test, startInt, endInt, i);
         }
         int startLoc = startInt;

@@ -128,13 +128,19 @@ public class UIManager : MonoBehaviour {
         if (imgfile.error == null)
         {
             // The initial size is replaced by the loaded image's own size. Pixels per unit is 1,
-            // with the pivot at the bottom-left.
+            // with the pivot at the bottom-left. The previous screenshot's sprite and texture go.
+            if (img != null)
+            {
+                Destroy(screenShotImg.sprite);
+                Destroy(img);
+            }
             img = new Texture2D(80*2, 128*2, TextureFormat.RGB24, false);
             imgfile.LoadImageIntoTexture(img);
             Rect rec = new Rect(0, 0, img.width, img.height);
             screenShotImg.sprite = Sprite.Create(img, rec, new Vector2(0, 0), 1);
             screenShotImg.gameObject.SetActive(true);
         }
+        imgfile.Dispose();
     }
 
 }

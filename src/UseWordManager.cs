@@ -20,6 +20,8 @@ public class UseWordManager : MonoBehaviour
 
     [Range(0f, 1f)] 
     public float scrollRate;
+    Vector3 scrollTraget;
+    bool isScrolling;
 
     private void Awake()
     {
@@ -103,8 +105,10 @@ public class UseWordManager : MonoBehaviour
                 if (i < str.Length)
                 {
                     Debug.Log(str[i]);
-                    // Expects lowercase letters, since 'a' is 97, so 'c' (99) gives index 2.
-                    validRenderers[i].sprite = SpriteManager.instance.letterList[str[i] - 97]; 
+                    // 'a' is 97, so 'c' (99) gives index 2. Uppercase letters are lowered, and any
+                    // other character shows the question mark.
+                    char letter = char.ToLower(str[i]);
+                    validRenderers[i].sprite = letter >= 'a' && letter <= 'z' ? SpriteManager.instance.letterList[letter - 97] : SpriteManager.instance.questionMark; 
                 }
                 else
                 {
@@ -133,11 +137,17 @@ public class UseWordManager : MonoBehaviour
     public void ScrollingUp()
     {
         if (tragetPos.position.y < scrollStartingY)
-            StartCoroutine(Scrolling(transform.position + new Vector3(0, lineDist, 0)));
+        {
+            // A scroll still running is replaced by one that also covers its own remaining line.
+            StopAllCoroutines();
+            scrollTraget = (isScrolling ? scrollTraget : transform.position) + new Vector3(0, lineDist, 0);
+            StartCoroutine(Scrolling(scrollTraget));
+        }
     }
 
     IEnumerator Scrolling(Vector3 tragetVec)
     {
+        isScrolling = true;
         // Each step closes 0.03*scrollRate of the gap, so scrollRate must be above zero for the
         // loop to end.
         while (Vector3.Distance(tragetVec, transform.position) > 0.07f)
@@ -148,6 +158,6 @@ public class UseWordManager : MonoBehaviour
         }
         // Snaps the last 0.07 so lines stay exactly lineDist apart.
         transform.position = tragetVec;
-
+        isScrolling = false;
     }
 }

@@ -23,7 +23,11 @@ namespace UnityEngine
 
         public static void Destroy(Object target)
         {
-            Engine.Remove((GameObject)target);
+            if (target is GameObject go)
+            {
+                Engine.Remove(go);
+            }
+            target.destroyed = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -125,6 +129,11 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine)
         {
             Engine.Step((this, routine, 0f));
+        }
+
+        public void StopAllCoroutines()
+        {
+            Engine.routines.RemoveAll(r => r.owner == this);
         }
     }
 

@@ -48,7 +48,7 @@ namespace UnityEngine
         }
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         public string error;
         byte[] bytes;
@@ -69,6 +69,11 @@ namespace UnityEngine
         {
             texture.width = BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16));
             texture.height = BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20));
+        }
+
+        public void Dispose()
+        {
+            bytes = null;
         }
     }
 

@@ -53,6 +53,12 @@ public class GameTests : IDisposable
         Host.Execute("reload");
         Assert.Same(list, ReadTextScript.instance);
         Assert.Equal(Data.dataString.Split(' ').Length, list.stringList.Count);
+        string words = Data.dataString;
+        Data.dataString = " " + words;
+        ReadTextScript.instance = null;
+        Host.Start();
+        Data.dataString = words;
+        Assert.Equal(list.stringList, ReadTextScript.instance.stringList);
     }
 
     [Fact]
@@ -92,6 +98,11 @@ public class GameTests : IDisposable
         Assert.True(Wheel.completeButton.enabled);
         UseList("able about above");
         list.TestSherch("ablz");
+        Assert.False(list.isFound);
+        UseList("cat cat cats");
+        list.TestSherch("cats");
+        Assert.Equal(2, list.startInt);
+        list.TestSherch("cqt");
         Assert.False(list.isFound);
     }
 
@@ -256,6 +267,14 @@ public class GameTests : IDisposable
         Host.Execute("ok planet");
         Host.Execute("wait 4");
         Assert.Contains("used:  y -1.4: planet planet | y -2.0: planet planet | y -2.6: planet planet | y -3.2: planet", printed.ToString());
+        for (int i = 0; i < 4; i++)
+        {
+            Host.Execute("ok planet");
+        }
+        Host.Execute("wait 4");
+        UseWordManager.instance.input.text = "C4t";
+        UseWordManager.instance.OkButton();
+        Assert.Contains("used:  y -0.2: planet planet | y -0.8: planet planet | y -1.4: planet planet | y -2.0: planet planet | y -2.6: planet planet | y -3.2: planet c?t\n", Host.Show());
     }
 
     [Fact]
