@@ -59,29 +59,27 @@ public class ReadTextScript : MonoBehaviour {
     bool Load()
     {
         usedStringList.Clear();
-        string x = Data.dataString;
         List<string> strTemp = new List<string>();
         // This flag only opens the first entry. Later entries are opened by the separator branch
         // as soon as a word ends.
-        bool isSomethingAdded = true;
+        bool isStrTempEmpty = true;
         int arrayCount =0;
-        for (int i = 0; i < x.Length;i++ )
+        for (int i = 0; i < Data.dataString.Length;i++ )
         {
-            if (x[i] != ' ')
+            if (Data.dataString[i] != ' ')
             {
-                if (isSomethingAdded)
+                if (isStrTempEmpty)
                 {
-                    isSomethingAdded = false;
+                    isStrTempEmpty = false;
                     strTemp.Add(string.Empty);
                 }
-                strTemp[arrayCount] += x[i];
+                strTemp[arrayCount] += Data.dataString[i];
             }
             else
             {
                 if (strTemp.Count > 0 && strTemp[arrayCount].Length != 0)
                 {
                     strTemp.Add(string.Empty);
-                    strTemp[arrayCount]+=null;
                     arrayCount++;
                 }
             }
@@ -120,14 +118,14 @@ public class ReadTextScript : MonoBehaviour {
     /// </summary>
     public void SherchStart(string str,int start, int end,int pos)
     {
-        int determinent = end - start;
+        int span = end - start;
 
-        int mid = (determinent / 2) + start;
+        int mid = (span / 2) + start;
         
         // With two or fewer entries left, start is tested before end. A hit counts as the first
         // match only if there is no previous entry in the window, the previous entry is too short,
         // or it differs at pos.
-        if (determinent <= 1)
+        if (span <= 1)
         {
             if (stringList[start].Length>=(pos+1))
             {
@@ -143,10 +141,6 @@ public class ReadTextScript : MonoBehaviour {
                                 isFound = true;
                                 
                                 return;
-                            }
-                            else
-                            {
-
                             }
                         }
                         else
@@ -164,10 +158,6 @@ public class ReadTextScript : MonoBehaviour {
                     }
                     
                 }
-                else
-                {
-
-                }
             }
 
             if (stringList[end].Length >= pos+1)
@@ -180,10 +170,6 @@ public class ReadTextScript : MonoBehaviour {
                         isFound = true;
                         return;
                     }
-                    else
-                    {
-
-                    }
                 }
                 else
                 {
@@ -192,10 +178,6 @@ public class ReadTextScript : MonoBehaviour {
                         startInt = end;
                         isFound = true;
                         return;
-                    }
-                    else
-                    {
-
                     }
                 }
             }
@@ -260,13 +242,13 @@ public class ReadTextScript : MonoBehaviour {
     /// </summary>
     public void SherchEnd(string str, int start, int end,int pos)
     {
-        int determinent = end - start;
+        int span = end - start;
 
-        int mid = (determinent / 2) + start;
+        int mid = (span / 2) + start;
 
 
         // End is tested before start here, because the last match is wanted.
-        if (determinent <= 1)
+        if (span <= 1)
         {
             if (stringList[end].Length>= pos+1)
             {
@@ -278,10 +260,6 @@ public class ReadTextScript : MonoBehaviour {
                         isFound = true;
                         return;
                     }
-                    else
-                    {
-
-                    }
                 }
                 else
                 {
@@ -290,10 +268,6 @@ public class ReadTextScript : MonoBehaviour {
                         endInt = end;
                         isFound = true;
                         return;
-                    }
-                    else
-                    {
-
                     }
                 }
             }
@@ -312,10 +286,6 @@ public class ReadTextScript : MonoBehaviour {
                                 endInt = start;
                                 return;
                             }
-                            else
-                            {
-
-                            }
                         }
                         else
                         {
@@ -329,10 +299,6 @@ public class ReadTextScript : MonoBehaviour {
                         return;
                     }
                     
-                }
-                else
-                {
-
                 }
             }
         }
@@ -398,10 +364,8 @@ public class ReadTextScript : MonoBehaviour {
                 break;
             SherchEnd(test, startInt, endInt, i);
         }
-        int startLoc = startInt;
-        Debug.Log("start :" + startLoc);
-        int endLoc = endInt;
-        Debug.Log("end :" + endLoc);
+        Debug.Log("start :" + startInt);
+        Debug.Log("end :" + endInt);
         Debug.Log("is Found =" + isFound);
     }
 }
