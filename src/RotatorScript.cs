@@ -102,10 +102,8 @@ public class RotatorScript : MonoBehaviour {
             holderArray[i].myGObject.position = new Vector3(holderArray[i].tragetPosAndColor.trans.position.x, Mathf.Lerp(holderArray[i].myGObject.position.y,holderArray[i].tragetPosAndColor.trans.position.y,Time.deltaTime * rotateRatePrivate),holderArray[i].tragetPosAndColor.trans.position.z);
             holderArray[i].myGObject.localScale = new Vector3(holderArray[i].tragetPosAndColor.trans.localScale.x, Mathf.Lerp(holderArray[i].myGObject.localScale.y,holderArray[i].tragetPosAndColor.trans.localScale.y,Time.deltaTime * rotateRatePrivate),holderArray[i].tragetPosAndColor.trans.localScale.z);
 
-            Color tempColor = new Color();
             // The colour step is a fixed fraction per frame, not per second.
-            tempColor = Color.Lerp(holderArray[i].spriteRenderer.color,holderArray[i].tragetPosAndColor.color,colorLerbRate);
-            holderArray[i].spriteRenderer.color = tempColor;
+            holderArray[i].spriteRenderer.color = Color.Lerp(holderArray[i].spriteRenderer.color,holderArray[i].tragetPosAndColor.color,colorLerbRate);
 
         }
 
@@ -220,19 +218,18 @@ public class RotatorScript : MonoBehaviour {
             }
         }
 
-        Sprite clickedChild = null;
+        Sprite clickedSprite = null;
         foreach (HolderClass hc in holderArray)
         {
             if (hc.myGObject == trans)
             {
-                clickedChild = hc.sprite;
-                if (SpriteManager.instance.letterList.Contains(clickedChild))
+                clickedSprite = hc.sprite;
+                if (SpriteManager.instance.letterList.Contains(clickedSprite))
                 {
-                    int letterIndex = SpriteManager.instance.letterList.IndexOf(clickedChild);
+                    int letterIndex = SpriteManager.instance.letterList.IndexOf(clickedSprite);
                     // Index plus 97 gives a lowercase letter: 0 gives 'a' and 25 gives 'z'.
                     // letterList must therefore be in alphabetical order.
-                    int localStrInt = letterIndex + 97;
-                    currentString += System.Convert.ToChar(localStrInt);
+                    currentString += System.Convert.ToChar(letterIndex + 97);
                     // currentIndexOfWordArray equals the index of the letter just appended.
                     ReadTextScript.instance.SherchStart(currentString, ReadTextScript.instance.startInt, ReadTextScript.instance.endInt, currentIndexOfWordArray);
                     ReadTextScript.instance.SherchEnd(currentString, ReadTextScript.instance.startInt, ReadTextScript.instance.endInt, currentIndexOfWordArray);
@@ -242,7 +239,7 @@ public class RotatorScript : MonoBehaviour {
 
         // If trans matched no holder, the slot shows nothing, currentString is unchanged and
         // isFound keeps its previous value.
-        wordArray[currentIndexOfWordArray].sprite = clickedChild;
+        wordArray[currentIndexOfWordArray].sprite = clickedSprite;
        
         if (ReadTextScript.instance.isFound )
         {
@@ -343,12 +340,10 @@ public class RotatorScript : MonoBehaviour {
     /// </summary>
     void RefereshLetter()
     {
-        
-        {
         List<Sprite> workingCopy = new List<Sprite>();
-        foreach(Sprite tempSR in SpriteManager.instance.letterList)
+        foreach(Sprite letterSprite in SpriteManager.instance.letterList)
         {
-            workingCopy.Add(tempSR);
+            workingCopy.Add(letterSprite);
         }
         foreach(HolderClass hc in holderArray)
         {
@@ -359,15 +354,15 @@ public class RotatorScript : MonoBehaviour {
             hc.sprite = workingCopy[tempRand];
             workingCopy.RemoveAt(tempRand);
         }
-        SpriteManager temp = SpriteManager.instance;
+        SpriteManager spriteManager = SpriteManager.instance;
         int hits = 0;
         foreach (HolderClass hc in holderArray)
                 {
-                    if (hc.sprite == temp.letterList[0]
-                  || hc.sprite == temp.letterList[4]
-                  || hc.sprite == temp.letterList[8]
-                  || hc.sprite == temp.letterList[14]
-                  || hc.sprite == temp.letterList[20])
+                    if (hc.sprite == spriteManager.letterList[0]
+                  || hc.sprite == spriteManager.letterList[4]
+                  || hc.sprite == spriteManager.letterList[8]
+                  || hc.sprite == spriteManager.letterList[14]
+                  || hc.sprite == spriteManager.letterList[20])
                     {
                         hits++;
                         if (hits >= 2)
@@ -386,11 +381,11 @@ public class RotatorScript : MonoBehaviour {
                 // holderArray needs at least ten holders.
                 rand = Random.Range(0, 10);
                 
-            } while (holderArray[rand].sprite == temp.letterList[0]
-                  || holderArray[rand].sprite == temp.letterList[4]
-                  || holderArray[rand].sprite == temp.letterList[8]
-                  || holderArray[rand].sprite == temp.letterList[14]
-                  || holderArray[rand].sprite == temp.letterList[20]);
+            } while (holderArray[rand].sprite == spriteManager.letterList[0]
+                  || holderArray[rand].sprite == spriteManager.letterList[4]
+                  || holderArray[rand].sprite == spriteManager.letterList[8]
+                  || holderArray[rand].sprite == spriteManager.letterList[14]
+                  || holderArray[rand].sprite == spriteManager.letterList[20]);
 
             Sprite rndSprite = null;
             // This ends because fewer than two of the five are on the wheel, leaving at least four
@@ -400,15 +395,15 @@ public class RotatorScript : MonoBehaviour {
                 int r = Random.Range(0, 5);
                 switch (r)
                 {
-                    case 0: rndSprite = temp.letterList[0];
+                    case 0: rndSprite = spriteManager.letterList[0];
                         break;
-                    case 1: rndSprite = temp.letterList[4];
+                    case 1: rndSprite = spriteManager.letterList[4];
                         break;
-                    case 2: rndSprite = temp.letterList[8];
+                    case 2: rndSprite = spriteManager.letterList[8];
                         break;
-                    case 3: rndSprite = temp.letterList[14];
+                    case 3: rndSprite = spriteManager.letterList[14];
                         break;
-                    case 4: rndSprite = temp.letterList[20];
+                    case 4: rndSprite = spriteManager.letterList[20];
                         break;
                 }
                 int i;
@@ -432,8 +427,6 @@ public class RotatorScript : MonoBehaviour {
             holderArray[rand].spriteRenderer.sprite = holderArray[rand].sprite;
             
         }
-        }
-              
     }
 
     /// <summary>
