@@ -32,11 +32,11 @@ public class TouchContol : MonoBehaviour {
                     Transform tempTrans = null;
                     if (hit.collider.CompareTag("Rotator"))
                     {
-                        foreach (Transform x in holderArray)
+                        foreach (Transform holder in holderArray)
                         {
-                            if (Mathf.Abs(centerTrans.position.y - x.position.y) < 0.35f)
+                            if (Mathf.Abs(centerTrans.position.y - holder.position.y) < 0.35f)
                             {
-                                tempTrans = x;
+                                tempTrans = holder;
                                 Debug.Log("Select Transform = " + tempTrans.name);
                             }
                             Debug.Log("Holder Array Loop");
@@ -64,11 +64,11 @@ public class TouchContol : MonoBehaviour {
                 Transform tempTrans = null;
                 if (hit.collider.CompareTag("Rotator"))
                 {
-                    foreach (Transform x in holderArray)
+                    foreach (Transform holder in holderArray)
                     {
-                        if (Mathf.Abs(centerTrans.position.y - x.position.y) < 0.35f)
+                        if (Mathf.Abs(centerTrans.position.y - holder.position.y) < 0.35f)
                         {
-                            tempTrans = x;
+                            tempTrans = holder;
                         }
                     }
                     Debug.Log("Letter Clicked");

@@ -42,7 +42,6 @@ public class UseWordManager : MonoBehaviour
 
     public void InstatiateNewString(string str)
     {
-        //GameObject
         GameObject curString = Instantiate(useWordPrefab);
       
         float overallLength = str.Length * singleSpriteLength;
@@ -56,12 +55,10 @@ public class UseWordManager : MonoBehaviour
             tragetPos.position = new Vector3(minXValue, tragetPos.position.y - lineDist, tragetPos.position.z);
             if (tragetPos.position.y < scrollStartingY)
             {
-                //Scroll
                 Debug.Log("Scrolling");
                 ScrollingUp();
             }
         }
-        //Transform
         curString.transform.position = tragetPos.position;
         // Parenting makes the scroll, which moves this transform, carry every placed word.
         curString.transform.parent = this.transform;
@@ -78,12 +75,10 @@ public class UseWordManager : MonoBehaviour
             tragetPos.position = new Vector3(minXValue, tragetPos.position.y - lineDist, tragetPos.position.z);
             if (tragetPos.position.y < scrollStartingY)
             {
-                //Scroll
                 Debug.Log("Scrolling");
                 ScrollingUp();
             }
         }
-        //SpriteInformation
 
 
         SpriteRenderer[] spriteRenderers = curString.GetComponentsInChildren<SpriteRenderer>();
@@ -153,7 +148,6 @@ public class UseWordManager : MonoBehaviour
         while (Vector3.Distance(tragetVec, transform.position) > 0.07f)
         {
             transform.position = Vector3.Lerp(transform.position, tragetVec, 0.03f*scrollRate);
-            //scroll rate
             yield return new WaitForSeconds(0.03f);
         }
         // Snaps the last 0.07 so lines stay exactly lineDist apart.
